@@ -7,11 +7,12 @@ using UnityEngine.SceneManagement;
 public class TabDef : DataF {
 	private GameObject skin,againButton,homeButton;
 	private Game _game;
+	protected string againName = "restart2_bt", homeName = "home2_bt";
 
 	public void init(){
 		skin = gameObject;
-		againButton = skin.transform.Find ("restart2_bt").gameObject;
-		homeButton = skin.transform.Find ("home2_bt").gameObject;
+		againButton = skin.transform.Find (againName).gameObject;
+		homeButton = skin.transform.Find (homeName).gameObject;
 		// init must run before setMode, which needs skin and both buttons.
 		setMode (false);
 		enabled = false;
