@@ -114,15 +114,14 @@ public class Game : DataGame {
 				stepHero ();
 				touch ();
 			}
+		} else if (Input.GetMouseButtonDown (0)) {
+			speedX = heroT.up.x * speed;
+			speedY = heroT.up.y * speed;
+			goMove = true;
+			playS ("bt_zvuk");
 		} else {
 			heroT.Rotate (Vector3.forward, -4);
 			touch ();
-			if (Input.GetMouseButtonDown (0) && !pauseMode) {
-				speedX = heroT.up.x * speed;
-				speedY = heroT.up.y * speed;
-				goMove = true;
-				playS ("bt_zvuk");
-			}
 		}
 	}
 

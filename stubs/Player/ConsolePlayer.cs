@@ -72,6 +72,8 @@ public static class ConsolePlayer
 			var s = $"{o.name} ({p.x:0.00}, {p.y:0.00})";
 			if (sr != null) s += sr.enabled ? " sprite=" + sr.sprite?.name : " hidden";
 			if (sr != null && sr.color.a < 1) s += $" alpha={sr.color.a:0.##}";
+			var up = o.transform.up;
+			if (Math.Abs(up.x) > 1e-4 || up.y < 0) s += $" facing={(Math.Atan2(up.x, up.y) * 180 / Math.PI + 360) % 360:0}";
 			if (o.transform.localScale.x != 1) s += $" scale={o.transform.localScale.x:0.##}";
 			if (text != null) s += " text=\"" + text.text.Replace("\n", "\\n") + "\"";
 			Console.WriteLine(s);
