@@ -74,8 +74,11 @@ public class Game : DataGame {
 		pauseMode = false;
 	}
 
+	/// <summary>
+	/// Nothing moves while paused for an ad or the rating panel; a failed ad times out after 60
+	/// frames.
+	/// </summary>
 	void Update(){
-		// A failed ad still pauses the game; it times out here after 60 frames.
 		if (pauseForADS) {
 			if (ADSfail && (ADSfail_time += 1) > 60) {
 				pauseForADS = false;
@@ -301,6 +304,17 @@ public class Game : DataGame {
 		_tabWinObj.transform.Find ("score").GetComponent<UnityEngine.UI.Text> ().text = "" + score;
 		_tabWin.setMode (true);
 		_tabWin.enabled = true;
+		// Every third win asks for a rating, until it is given or declined (ratedGame 2).
+		if (save ("ratedGame") == 1) {
+			keep ("ratedGameTime", save ("ratedGameTime") + 1);
+			if (save ("ratedGameTime") >= 3) {
+				keep ("ratedGameTime", 0);
+				rateGame = Instantiate (Resources.Load ("obj/UI/tabRate")) as GameObject;
+				rateGame.GetComponent<RateGame> ().init ();
+				rateGame.GetComponent<RateGame> ().setLINK (this);
+				pauseForADS = true;
+			}
+		}
 	}
 
 	/// <summary>
@@ -329,6 +343,12 @@ public class Game : DataGame {
 		arrArrow.Clear ();
 		addRestartObj ();
 		startOver ();
+		// An ad between rounds after three deaths or a minute of play; both counts start over.
+		if (nOfDeath >= 3 || timeAds >= 1800) {
+			_ads.showAds ();
+			nOfDeath = 0;
+			timeAds = 0;
+		}
 	}
 
 	/// <summary>

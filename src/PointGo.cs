@@ -1,15 +1,19 @@
 using UnityEngine;
 
 /// <summary>
-/// A particle of the Menu's background. Menu moves it by speedX, speedY times speed and adds a
-/// push to mySpeed when a press is near; the push is taken up into speed here.
+/// A particle of the Menu's background. Menu moves it by speedX, speedY times speed and pushes it
+/// away from a press.
 /// </summary>
 public class PointGo : MonoBehaviour {
 	public float speedX;
 	public float speedY;
 	public float speed;
-	public float mySpeed;
 	public bool goMode;
+
+	/// <summary>
+	/// The push that Menu adds goes straight into speed, which Menu then slows again.
+	/// </summary>
+	public float mySpeed { get { return speed; } set { speed = value; } }
 
 	/// <summary>
 	/// A random direction and a slow drift.
@@ -19,12 +23,7 @@ public class PointGo : MonoBehaviour {
 		speed = 0.02f + Random.value * 0.03f;
 	}
 
-	void Update(){
-		speed += mySpeed;
-		mySpeed = 0;
-	}
-
-	public void setFly(float n) {//скорости полёта по Х и У, как в ToPortal
+	public void setFly(float n) {// speeds along X and Y, as ToPortal sets them
 		speedY = -1f * Mathf.Cos(n * 0.01745329251994329576923690768489f) * 0.04f;
 		speedX = Mathf.Sin(n * 0.01745329251994329576923690768489f) * 0.04f;
 	}
