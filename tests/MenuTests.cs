@@ -100,4 +100,84 @@ public class MenuTests
 		p.run("tap rallyButton", "key Escape");
 		Assert.NotNull(Play.find("rallyButton"));
 	}
+
+	[Fact]
+	public void pickstarPageIsDimmedUntilUnlockedAndShowsItsTargetsAndSoon()
+	{
+		using (new Play().run("wait 1"))
+			Assert.Equal(0.7f, Play.find("starButton").GetComponent<SpriteRenderer>().color.a);
+		using var p = new Play(prefs: Play.prefs(("star_level_1", 1))).run("wait 1");
+		Assert.Equal(1f, Play.find("starButton").GetComponent<SpriteRenderer>().color.a);
+		p.run("tap starButton");
+		Assert.Equal("PICKSTAR", text(Play.find("titleObj")));
+		Assert.Equal(("levelopen", "levellock"), (sprite(slot(1).skin), sprite(slot(2).skin)));
+		Assert.Contains("(-2.13, 2.20) text=\"1\\n2893\"", p.run("look AnyText(Clone)").printed());
+		Assert.Equal(2 * Main.rCornerX, Play.pos("soon").x, 3);
+	}
+
+	[Fact]
+	public void survivalAndOneSideShowOnlyThePlaceholder()
+	{
+		using var p = new Play();
+		foreach (var (button, title) in new[] { ("lostButton", "SURVIVAL"), ("onesideButton", "ONE SIDE") })
+		{
+			p.run("tap " + button);
+			Assert.Equal(title, text(Play.find("titleObj")));
+			Assert.NotNull(Play.find("soon2"));
+			Assert.Null(Play.find("pointLevel1"));
+			Assert.DoesNotContain(Play.menu.arrLevels, s => s.skin.activeInHierarchy);
+			p.run("tap backButton");
+		}
+		Assert.Null(Play.find("soon2"));
+	}
+
+	[Fact]
+	public void leaderboardAndAchievementButtonsOpenTheServiceScreens()
+	{
+		using var p = new Play().run("tap highButton", "tap achButton");
+		var s = p.printed();
+		Assert.Contains("leaderboard screen", s);
+		Assert.Contains("achievements screen", s);
+	}
+
+	[Fact]
+	public void aPressedButtonShrinksUntilReleased()
+	{
+		using var p = new Play().run("wait 1", "press 0 1.2");
+		var button = Play.find("rallyButton").transform;
+		Assert.Equal(0.95f, button.localScale.x);
+		p.run("release 0 1.2");
+		Assert.Equal(1f, button.localScale.x);
+	}
+
+	[Fact]
+	public void anUnlockedSlotOpensItsLevelInThePagesMode()
+	{
+		using var p = new Play(prefs: Play.prefs(("star_level_1", 1))).run("tap starButton");
+		p.run(tapSlot(1), "wait 1");
+		Assert.NotNull(Play.find("mainScript"));
+		Assert.Equal((1, 2), (Main.location, Main.gameMode));
+	}
+
+	[Fact]
+	public void lockedSlotsPickstarIdsOver24AndTapsWhileSnappingOpenNothing()
+	{
+		using var p = new Play(prefs: Play.prefs(("star_level_25", 1), ("star_level_1", 1))).run("tap rallyButton");
+		p.run(tapSlot(2), "wait 1");
+		Assert.Null(Play.find("mainScript"));
+		p.run("press 2 0", "release 1 0", tapSlot(1), "wait 1");
+		Assert.Null(Play.find("mainScript"));
+		p.run("tap backButton", "tap starButton", "press 1 0", "release -1 0", "wait 10", tapSlot(25), "wait 1");
+		Assert.Null(Play.find("mainScript"));
+	}
+
+	[Fact]
+	public void comingBackFromAGameReopensTheModesPageOnItsPage()
+	{
+		using var p = new Play(prefs: Play.prefs(("rally_level_25", 1))).run("tap rallyButton", "press 1 0", "release -1 0", "wait 10");
+		p.run(tapSlot(25), "wait 46", "tap 0 0", "wait 60", "tap home2_bt", "wait 1");
+		Assert.Equal("RALLY", text(Play.find("titleObj")));
+		Assert.Equal(-2 * Main.rCornerX, Play.pos("Levels").x, 3);
+		Assert.Equal("pointlevelactive", sprite(Play.find("pointLevel2")));
+	}
 }
