@@ -10,7 +10,7 @@ public class GameTests
 	static int save(string key) => PlayerPrefs.GetInt(key);
 
 	/// <summary>Waits until the standing hero faces the angle (clockwise from up), then taps.</summary>
-	static void aim(Play p, float degrees)
+	internal static void aim(Play p, float degrees)
 	{
 		for (int k = 0; k < 500 && Math.Abs(facing(hero) - degrees) > 0.5f; k++) p.run("wait 1");
 		p.run("tap 0 0");
