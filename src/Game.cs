@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -254,24 +255,24 @@ public class Game : DataGame {
 				arrBlockTiles.RemoveAt (k);
 			}
 		}
-		for (int k = ratePlat - 1; k >= 0; k--) {
-			if (arrPlatID [k] == id) {
-				arrPlatS.RemoveAt (k);
-				arrPlatF.RemoveAt (k);
-				arrPlatY.RemoveAt (k);
-				arrPlatID.RemoveAt (k);
-			}
-		}
+		dropPlat (arrPlatS, arrPlatF, arrPlatY, arrPlatID, id);
+		dropPlat (arrPlat2S, arrPlat2F, arrPlat2X, arrPlat2ID, id);
 		ratePlat = arrPlatS.Count;
-		for (int k = ratePlat2 - 1; k >= 0; k--) {
-			if (arrPlat2ID [k] == id) {
-				arrPlat2S.RemoveAt (k);
-				arrPlat2F.RemoveAt (k);
-				arrPlat2X.RemoveAt (k);
-				arrPlat2ID.RemoveAt (k);
+		ratePlat2 = arrPlat2S.Count;
+	}
+
+	/// <summary>
+	/// Drops the entries with this id from one platform list's parallel lists.
+	/// </summary>
+	void dropPlat(List<float> start, List<float> last, List<float> line, List<int> ids, int id){
+		for (int k = ids.Count - 1; k >= 0; k--) {
+			if (ids [k] == id) {
+				start.RemoveAt (k);
+				last.RemoveAt (k);
+				line.RemoveAt (k);
+				ids.RemoveAt (k);
 			}
 		}
-		ratePlat2 = arrPlat2S.Count;
 	}
 
 	void lose(){

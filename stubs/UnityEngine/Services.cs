@@ -132,6 +132,7 @@ namespace UnityEngine
 		internal static void open(string path)
 		{
 			values.Clear();
+			dirty = false;
 			file = path;
 			if (file != null && File.Exists(file))
 				foreach (var line in File.ReadAllLines(file))
