@@ -46,7 +46,6 @@ namespace UnityEngine
 			this.build = build;
 		}
 
-		public bool activeSelf => active;
 		public bool activeInHierarchy => active && !gone && (transform.parentT == null || transform.parentT.gameObject.activeInHierarchy);
 		public void SetActive(bool value) => active = value;
 
