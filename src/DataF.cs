@@ -236,6 +236,13 @@ public class DataF : MonoBehaviour
     }
 
 
+    protected void initSound()
+    {
+        _so = GameObject.Find("SFX").GetComponent<Sounds>();
+        _music = GameObject.Find("Music").GetComponent<Music>();
+        _music.musicStart("musicGame");
+    }
+
     protected void playS(string n)
     {
         _so.so(n);

@@ -50,12 +50,6 @@ public class Game : DataGame {
 		startOver ();
 	}
 
-	void initSound(){
-		_so = GameObject.Find ("SFX").GetComponent<Sounds> ();
-		_music = GameObject.Find ("Music").GetComponent<Music> ();
-		_music.musicStart ("musicGame");
-	}
-
 	/// <summary>
 	/// Puts the hero on the centre of its start cell, facing startR, full size and colour, and
 	/// starts the score, stars, teleports and lost state over.

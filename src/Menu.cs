@@ -197,12 +197,6 @@ public class Menu : DataF {
 		}
 	}
 
-	void initSound(){
-		_so = GameObject.Find ("SFX").GetComponent<Sounds> ();
-		_music = GameObject.Find ("Music").GetComponent<Music> ();
-		_music.musicStart ("musicGame");
-	}
-
 	/// <summary>
 	/// Adds onto iRnd1 without clearing it; setTotal clears it first.
 	/// </summary>
