@@ -125,13 +125,13 @@ public class DataF : MonoBehaviour
     protected void _sp(GameObject obj, string atlasName, string spriteName)// не лист есди(папка)
     {
         sprites = Resources.LoadAll<Sprite>(atlasName);
+        // Cleared first so the next call can Add the same names again, even after a failed lookup.
+        dictSprites.Clear();
         foreach (Sprite s in sprites)
         {
             dictSprites.Add(s.name, s);
         }
         obj.GetComponent<SpriteRenderer>().sprite = dictSprites[spriteName];//то что нужно загружаем
-        // Cleared so the next call can Add the same names again.
-        dictSprites.Clear();
     }
 
     protected void _spM(GameObject obj, string spritePath)
@@ -256,7 +256,7 @@ public class DataF : MonoBehaviour
     /// </summary>
     protected int _rnd(int n)
     {
-        return Mathf.FloorToInt(Random.value * n);
+        return Random.Range(0, n);
     }
 
 

@@ -51,8 +51,8 @@ public class Enemy2 : MonoBehaviour
     {
         if (status == 1)
         {
-            // The warning zone shows 20 frames before the attack starts.
-            if (goShotTime == 280)
+            // The warning zone shows 20 frames before the attack starts, or at once after a later start.
+            if (goShotTime >= 280)
             {
                 zone.SetActive(true);
             }
@@ -88,7 +88,7 @@ public class Enemy2 : MonoBehaviour
 
     protected int _rnd(int n)
     {
-        return Mathf.FloorToInt(Random.value * n);
+        return Random.Range(0, n);
     }
 
 

@@ -443,6 +443,8 @@ public class Menu : DataF {
 				if (choseMode == 1 || choseMode == 2) {
 					secondPressPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
 					currentSwipe = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
+					// A drift under 5% of the screen width is a tap, not a swipe.
+					if (currentSwipe.magnitude < Screen.width * 0.05f) currentSwipe = Vector2.zero;
 					// After normalizing, a |y| under 0.5 means the swipe is within about 30
 					// degrees of horizontal.
 					currentSwipe.Normalize();

@@ -58,6 +58,7 @@ public class Music : MonoBehaviour
         musicMenu = false;
         musicSource.time = 0;
         musicSource.Stop();
+        CancelInvoke("setNewMusic");
 	}
 
 
@@ -92,7 +93,7 @@ public class Music : MonoBehaviour
 		{
 
             // Picks a starting track from 1 to 3.
-            existMusic = Mathf.FloorToInt(Random.value * 3)+1;
+            existMusic = Random.Range(1, 4);
 
             musicSource.clip = soArr[("musicGame") + existMusic];
 

@@ -39,6 +39,9 @@ public class MenuTests
 		Assert.Contains("music musicGame" + (n % 3 + 1), p.printed());
 		p.run("tap rallyButton");
 		Assert.Contains("sound ui_buttonhover", p.printed());
+		// Removed music stays off: the pending track change is cancelled with it.
+		Play.find("Music").GetComponent<Music>().removeMusic();
+		Assert.DoesNotContain("music musicGame", p.run("wait 3000").printed());
 	}
 
 	[Fact]
@@ -157,6 +160,11 @@ public class MenuTests
 		p.run(tapSlot(1), "wait 1");
 		Assert.NotNull(Play.find("mainScript"));
 		Assert.Equal((1, 2), (Main.location, Main.gameMode));
+		// A finger that drifts two pixels right before release still taps a slot on page two.
+		using var q = new Play(prefs: Play.prefs(("rally_level_25", 1))).run("tap rallyButton", "press 1 0", "release -1 0", "wait 10");
+		var (x, y) = (slot(25).skin.transform.position.x, slot(25).skin.transform.position.y);
+		q.run($"press {x} {y}", $"release {x + 0.02f} {y}", "wait 1");
+		Assert.Equal((25, 1), (Main.location, Main.gameMode));
 	}
 
 	[Fact]

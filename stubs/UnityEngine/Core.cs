@@ -79,6 +79,7 @@ namespace UnityEngine
 	{
 		internal bool started;
 		public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.frame + (int)Math.Ceiling(time * 30 - 1e-3)));
+		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(c => c.b == this && c.method == methodName);
 	}
 
 	public class Transform : Component

@@ -58,5 +58,7 @@ namespace UnityEngine
 		static readonly System.Random rng = new System.Random();
 		/// <summary>A number from 0 to 1.</summary>
 		public static float value => (float)rng.NextDouble();
+		/// <summary>An integer from min to max - 1.</summary>
+		public static int Range(int min, int max) => rng.Next(min, max);
 	}
 }
