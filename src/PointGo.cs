@@ -24,7 +24,7 @@ public class PointGo : MonoBehaviour {
 	}
 
 	public void setFly(float n) {// speeds along X and Y, as ToPortal sets them
-		speedY = -1f * Mathf.Cos(n * 0.01745329251994329576923690768489f) * 0.04f;
-		speedX = Mathf.Sin(n * 0.01745329251994329576923690768489f) * 0.04f;
+		speedY = -1f * Mathf.Cos(n * Mathf.Deg2Rad) * 0.04f;
+		speedX = Mathf.Sin(n * Mathf.Deg2Rad) * 0.04f;
 	}
 }

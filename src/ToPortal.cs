@@ -39,10 +39,9 @@ public class ToPortal : MonoBehaviour
         setFly(rnd);
     }
     public void setFly(float n) {//устанавливаем скорости полёта по Х и У
-        // The factor converts degrees to radians, so an angle of 90 gives speedX 0.04 and speedY
-        // 0.
-        speedY = -1f * Mathf.Cos(n * 0.01745329251994329576923690768489f) * 0.04f;
-        speedX = Mathf.Sin(n * 0.01745329251994329576923690768489f) * 0.04f;
+        // An angle of 90 gives speedX 0.04 and speedY 0.
+        speedY = -1f * Mathf.Cos(n * Mathf.Deg2Rad) * 0.04f;
+        speedX = Mathf.Sin(n * Mathf.Deg2Rad) * 0.04f;
     }
     public float got_vracenie(float x1, float y1, float x2, float y2) {//вычисляет угол между двумя точками
         dx = x1 - x2;
