@@ -349,13 +349,13 @@ public class DataGame : DataF {
 		setExactPos(ns, leftSideC + xW*0.01f, downSideC + yW*0.01f);
 		// The position is read back after setExactPos, so the stored pos matches where the object
 		// was actually placed.
-		ns.GetComponent<Star>().pos = (Vector2)ns.transform.position;
+		ns.GetComponent<Star>().pos = ns.transform.position;
 		arrStar.Add(ns.GetComponent<Star>());
 	}
 	private void addDrag(int xW, int yW){
 		ns = Instantiate(Resources.Load("obj/capsule")) as GameObject;
 		setExactPos(ns, leftSideC + xW*0.01f, downSideC + yW*0.01f);
-		ns.GetComponent<SpeedDrag>().pos = (Vector2)ns.transform.position;
+		ns.GetComponent<SpeedDrag>().pos = ns.transform.position;
 		arrDrag.Add(ns.GetComponent<SpeedDrag>());
 	}
 	private void addEnemy(int xW, int yW, int r, int d, int s){
@@ -372,7 +372,7 @@ public class DataGame : DataF {
 	}
 	public void addArrow(Vector2 pos, int r){
 		ns = Instantiate(Resources.Load("obj/Arrow")) as GameObject;
-		ns.transform.position = (Vector3)pos;
+		ns.transform.position = pos;
 		// The Z rotation is -r degrees, so a positive r turns the arrow clockwise.
 		ns.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, -r));
 		ns.GetComponent<Arrow>().skin = ns;
@@ -383,14 +383,14 @@ public class DataGame : DataF {
 	private void addKeyDoor(int xW, int yW, int id){
 		ns = Instantiate(Resources.Load("obj/KeyDoor")) as GameObject;
 		setExactPos(ns, leftSideC + xW*0.01f, downSideC + yW*0.01f);
-		ns.GetComponent<KeyDoor>().pos = (Vector2)ns.transform.position;
+		ns.GetComponent<KeyDoor>().pos = ns.transform.position;
 		ns.GetComponent<KeyDoor>().idKey = id;
 		arrKeyDoor.Add(ns.GetComponent<KeyDoor>());
 	}
 	private void addTeleport(int xW, int yW, int _id, int _t){
 		ns = Instantiate(Resources.Load("obj/Teleport")) as GameObject;
 		setExactPos(ns, leftSideC + xW*0.01f, downSideC + yW*0.01f);
-		ns.GetComponent<Teleport>().pos = (Vector2)ns.transform.position;
+		ns.GetComponent<Teleport>().pos = ns.transform.position;
 		ns.GetComponent<Teleport>().id = _id;
 		ns.GetComponent<Teleport>().target = _t;
 		arrTeleport.Add(ns.GetComponent<Teleport>());
